@@ -108,7 +108,7 @@ public class Cinematics : MonoBehaviour
 	
 	void DisableCamera2()
 	{
-		BuildingCamera.SetActive(false);
+		Camera2.SetActive(false);
 	}
 
 	Quaternion TargetRotation;	

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using GooglePlayGames;
-using GooglePlayGames.BasicApi.SavedGame;
 using System;
 
 public class GameState : MonoBehaviour

@@ -26,7 +26,7 @@ public class HUDHandler : MonoBehaviour {
 	public TutorialHandler tutorialHandler;
 	public GameObject Ammo;
 	public TextMesh ReloadText;
-	public OneTimeOffer.OneTimeOfferEnum offerId;
+	public TryOneTimeOffer.OneTimeOfferEnum offerId;
 	
 	private bool isReloading = false;
 	private GameObject[] AmmoStatus;
@@ -264,6 +264,7 @@ public class HUDHandler : MonoBehaviour {
 				AchievementController.UnlockAchievement(Constants.ACHIEVEMENT_ID_USE_COINBOMB);
 
 			}
+			StartCoroutine(convertBulletsToCoins(FindObjectsOfType<PlayerBullet>()));
 			updateCoinBombText ();
 
 		}

@@ -134,7 +134,6 @@ public class HealthController : MonoBehaviour
                             }
                         }
                     }
-                    Invoke("DelayedDestroy", 0.2f);
                     LeanTween.move(gameObject, transform.position + new Vector3(0, -2f, 0), 0.25f);
                     LeanTween.rotate(gameObject, transform.rotation.eulerAngles + new Vector3(UnityEngine.Random.Range(0f, 2f), 0, UnityEngine.Random.Range(0f, 2f)), 0.25f);
                     // The tweens above start from the position before this immediate 0.2 drop.
@@ -175,8 +174,6 @@ public class HealthController : MonoBehaviour
                     StartCoroutine(AnimateExplosion());
                 }
                 }
-                // Target buildings also reach this second DelayedDestroy. Invoke queues both, so
-                // DelayedDestroy runs twice for them.
                 Invoke("DelayedDestroy", 0.2f);
 
                 if (enemyType == EnemyType.SOLDIER)

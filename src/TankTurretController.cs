@@ -13,7 +13,7 @@ public class TankTurretController: TurretController {
 	
 	// Use this for initialization
 	void Start () {
-	
+		StartCoroutine(RepeatFire());
 	}
 	
 	// Update is called once per frame

@@ -134,9 +134,7 @@ public class TimerPreference
 	public static bool CanUseMissle (int missleId)
 	{
 		DateTime buyTimer = GetMissleBuyTimer (missleId);
-		// This test is strictly less than, so a deadline equal to now still blocks, unlike the
-		// other CanUse checks.
-		if ((buyTimer - DateTime.UtcNow).TotalSeconds < 0) {
+		if ((buyTimer - DateTime.UtcNow).TotalSeconds <= 0) {
 			return true;
 		} else {
 			return false;

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Copter3DHUDHandler : MonoBehaviour {
+
+	public GameObject radar;
+}

@@ -1,0 +1,8 @@
+public static class GameData {
+
+	public enum TutorialStep {
+		USE_BOMB,
+		USE_COINBOMB,
+		DONE
+	}
+}

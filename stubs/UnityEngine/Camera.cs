@@ -1,0 +1,38 @@
+// Stand-in for the Unity engine's Camera (engine stand-in; not the real engine).
+using System;
+
+namespace UnityEngine
+{
+	public sealed class Camera : Behaviour
+	{
+		public float fieldOfView = 60f;
+
+		// The first enabled camera on an active object tagged "MainCamera".
+		public static Camera main {
+			get {
+				foreach (Camera c in FindObjectsOfType<Camera>()) {
+					if (c.enabled && c.gameObject.activeInHierarchy && c.gameObject.CompareTag("MainCamera"))
+						return c;
+				}
+				return null;
+			}
+		}
+
+		// Perspective projection onto a Screen.width x Screen.height screen; z is the depth in front of the camera.
+		public Vector3 WorldToScreenPoint(Vector3 position)
+		{
+			Transform t = transform;
+			Vector3 d = position - t.position;
+			float x = Dot(d, t.right);
+			float y = Dot(d, t.up);
+			float z = Dot(d, t.forward);
+			float f = (float)(Screen.height / 2f / Math.Tan(fieldOfView * Math.PI / 360.0));
+			return new Vector3(Screen.width / 2f + x / z * f, Screen.height / 2f + y / z * f, z);
+		}
+
+		static float Dot(Vector3 a, Vector3 b)
+		{
+			return a.x * b.x + a.y * b.y + a.z * b.z;
+		}
+	}
+}

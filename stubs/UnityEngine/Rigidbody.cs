@@ -1,0 +1,52 @@
+// Stand-in for the Unity engine's Rigidbody (engine stand-in; not the real engine).
+namespace UnityEngine
+{
+	// Moved by Physics.Simulate each fixed step. There is no gravity here; useGravity is only kept.
+	public sealed class Rigidbody : Component
+	{
+		public Vector3 velocity;
+		public Vector3 angularVelocity;
+		public bool isKinematic;
+		public bool useGravity = true;
+		public bool freezeRotation;
+		public float mass = 1f;
+		public float drag;
+		public RigidbodyConstraints constraints;
+
+		// Velocity change from Force/Acceleration, applied at the next fixed step.
+		internal Vector3 pending;
+
+		public void AddForce(Vector3 force)
+		{
+			AddForce(force, ForceMode.Force);
+		}
+
+		public void AddForce(Vector3 force, ForceMode mode)
+		{
+			switch (mode) {
+			case ForceMode.Impulse:
+				velocity = velocity + force * (1f / mass);
+				break;
+			case ForceMode.VelocityChange:
+				velocity = velocity + force;
+				break;
+			case ForceMode.Acceleration:
+				pending = pending + force * Time.fixedDeltaTime;
+				break;
+			default:
+				pending = pending + force * (Time.fixedDeltaTime / mass);
+				break;
+			}
+		}
+
+		public void MovePosition(Vector3 position)
+		{
+			transform.position = position;
+		}
+
+		public void MoveRotation(Quaternion rot)
+		{
+			transform.rotation = rot;
+		}
+	}
+}

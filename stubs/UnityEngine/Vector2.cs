@@ -1,0 +1,30 @@
+// Stand-in for the Unity engine's Vector2 (engine stand-in; not the real engine).
+namespace UnityEngine
+{
+	public struct Vector2
+	{
+		public float x;
+		public float y;
+
+		public Vector2(float x, float y)
+		{
+			this.x = x;
+			this.y = y;
+		}
+
+		public static implicit operator Vector2(Vector3 v)
+		{
+			return new Vector2(v.x, v.y);
+		}
+
+		public static implicit operator Vector3(Vector2 v)
+		{
+			return new Vector3(v.x, v.y, 0f);
+		}
+
+		public override string ToString()
+		{
+			return "(" + Vector3.F1(x) + ", " + Vector3.F1(y) + ")";
+		}
+	}
+}
