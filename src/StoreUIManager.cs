@@ -17,11 +17,12 @@ public class StoreUIManager : UIManagerComponent {
 
 	/// <summary>
 	/// Shows a helicopter: caches its saved buy timer for the countdown and rush cost, and previews
-	/// it with the saved weapons on the workshop's models (the workshop must be in the scene).
+	/// it with the saved weapons on the workshop's models. The workshop is reached through the
+	/// UIManager, because it is hidden while the store is open.
 	/// </summary>
 	public void SelectHeli(StoreHeliType heli) {
 		SelectedHeli = heli;
 		TimerPreference.HeliBuy = TimerPreference.GetHeliBuyTimer((int)heli);
-		FindObjectOfType<WorkshopUIManager>().HeliView(heli);
+		FindObjectOfType<UIManager>().Workshop.HeliView(heli);
 	}
 }

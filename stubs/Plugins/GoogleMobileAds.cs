@@ -26,8 +26,8 @@ namespace GoogleMobileAds.Api {
 
 		readonly string adUnitId;
 
-		// Never raised: no ad is ever shown.
-		public event EventHandler<EventArgs> AdClosed;
+		// Never raised (no ad is ever shown), so handlers are not kept.
+		public event EventHandler<EventArgs> AdClosed { add { } remove { } }
 
 		public InterstitialAd(string adUnitId)
 		{

@@ -7,7 +7,8 @@ using UnityEngine;
 public class TapjoyPlugin : MonoBehaviour {
 	public static List<string> Calls = new List<string>();
 
-	public static event Action connectCallSucceeded;
+	// Never raised (no network), so handlers are not kept.
+	public static event Action connectCallSucceeded { add { } remove { } }
 	public static event Action connectCallFailed;
 
 	public static void RequestTapjoyConnect(string appID, string secretKey, Dictionary<string, object> flags)
