@@ -55,6 +55,10 @@ static class Program {
 		Engine.Run(2);
 		Say("Level: player health " + player.health + "/" + player.TotalHealth);
 
+		Say("Level: call in an air strike on the three nearest enemies");
+		player.GetComponent<NewHelicopterController>().fireAircraft();
+		Engine.Run(2);
+
 		Say("Level: hold Bullet, tap Missile, tilt right whenever the aim marker has no enemy");
 		GameObject aim = GameObject.Find("AimSprite");
 		Send("Bullet", "OnPress", true);

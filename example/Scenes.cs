@@ -43,7 +43,12 @@ static class Scenes {
 		UIManager ui = Obj("UIManager").AddComponent<UIManager>();
 		ui.FailComplete = Hidden<FailCompleteUIManager>("ResultScreen");
 
-		GameObject explosion = Prefab("Explosion", typeof(explosionScript));
+		// The pooled hit effect: a 2D Toolkit sprite whose clip hides it, then hands it back to the pool.
+		GameObject explosion = Prefab("Explosion", typeof(explosionScript), typeof(Renderer), typeof(tk2dSpriteAnimator));
+		explosion.GetComponent<tk2dSpriteAnimator>().clips = new tk2dSpriteAnimationClip[] { Clip("Hit"), Clip("HitLazer") };
+		explosion.AddComponent<HitAnimationHandler>();
+		GameObject jet = Prefab("Jet", typeof(AudioSource), typeof(AirStrikeJet));
+		Resources.Register("Prefabs/Jet", jet);
 		GameObject bullet = Prefab("BulletPrefab", typeof(Rigidbody), typeof(ConstantForce), typeof(BoxCollider), typeof(BulletScript));
 		bullet.GetComponent<BulletScript>().explosionParticle = explosion;
 		((BoxCollider)bullet.collider).size = new Vector3(0.5f, 0.5f, 0.5f);
@@ -224,6 +229,17 @@ static class Scenes {
 		return 4;
 	}
 
+	// A hit clip of three frames at 10 fps: the second hides the sprite, the last ends it.
+	static tk2dSpriteAnimationClip Clip(string name)
+	{
+		tk2dSpriteAnimationFrame[] frames = new tk2dSpriteAnimationFrame[3];
+		for (int i = 0; i < 3; i++)
+			frames[i] = new tk2dSpriteAnimationFrame();
+		frames[1].eventInfo = "DisbleRenderOfParent";
+		frames[2].eventInfo = "AnimationEnded";
+		return new tk2dSpriteAnimationClip { name = name, fps = 10, frames = frames };
+	}
+
 	// A rush button shows its gold cost on a "RushValue" text.
 	static void RushCost(GameObject button, CostUpdate.ButtonType type)
 	{
@@ -239,6 +255,9 @@ static class Scenes {
 		e.transform.position = Quaternion.Euler(0, bearing, 0) * new Vector3(0, 0, 45);
 		((BoxCollider)e.collider).size = new Vector3(4, 4, 4);
 		Obj("AIController", e.transform, null, typeof(AIController));
+		GameObject strike = Obj("AirStrikeExplosion", e.transform);
+		strike.AddComponent<AirCraftExplosion>().explosionPrefab = Obj("StrikeFire", strike.transform);
+		strike.GetComponent<AirCraftExplosion>().explosionPrefab.SetActive(false);
 		HealthController hc = Wreckable(e);
 		hc.enemyType = type;
 		hc.health = health;
