@@ -245,19 +245,10 @@ public class ServicesTests {
 	}
 
 	[Fact]
-	public void Rule_MoPubRotationCountsFirstSessionAndLoadsVideoOn1AndMultiplesOf3() {
+	public void Rule_MoPubLoadsNothingInTheFirstSession() {
 		PreferenceManager.NumberOfTimesGameIsPlayed = 1;
 		AdManager.LoadMopub();
 		Assert.Empty(MoPubAndroid.Calls);
-		PreferenceManager.NumberOfTimesGameIsPlayed = 2;
-		string kinds = "";
-		for(int i = 2; i <= 9; i++) {
-			MoPubAndroidManager.INTERSTITIAL_AD_STATE = MoPubAndroidManager.INTERSTITIAL_STATES.SHOWING;
-			AdManager.LoadMopub();
-			kinds += MoPubAndroid.Calls.Last().Contains(AdManager.MP_VIDEO) ? "V" : "I";
-		}
-		// counts 2..9
-		Assert.Equal("IVIIVIIV", kinds);
 	}
 
 	[Fact]

@@ -8,18 +8,6 @@ namespace UnityEngine
 			get { return RuntimePlatform.Android; }
 		}
 
-		public static bool isEditor {
-			get { return false; }
-		}
-
-		public static int loadedLevel {
-			get { return Engine.LoadedIndex; }
-		}
-
-		public static string loadedLevelName {
-			get { return Engine.LoadedScene; }
-		}
-
 		// Outside a frame the level loads at once; inside one at the end of the frame.
 		public static void LoadLevel(int index)
 		{
@@ -29,11 +17,6 @@ namespace UnityEngine
 		public static void LoadLevel(string name)
 		{
 			Engine.RequestLoad(Engine.SceneIndex(name), name);
-		}
-
-		public static void Quit()
-		{
-			Debug.Log("Application.Quit");
 		}
 	}
 }

@@ -19,9 +19,5 @@ namespace UnityEngine
 				Engine.EnabledChanged(this);
 			}
 		}
-
-		public bool isActiveAndEnabled {
-			get { return enabledFlag && owner.activeInHierarchy; }
-		}
 	}
 }

@@ -7,17 +7,6 @@ namespace UnityEngine
 	{
 		public float fieldOfView = 60f;
 
-		// The first enabled camera on an active object tagged "MainCamera".
-		public static Camera main {
-			get {
-				foreach (Camera c in FindObjectsOfType<Camera>()) {
-					if (c.enabled && c.gameObject.activeInHierarchy && c.gameObject.CompareTag("MainCamera"))
-						return c;
-				}
-				return null;
-			}
-		}
-
 		// Perspective projection onto a Screen.width x Screen.height screen; z is the depth in front of the camera.
 		public Vector3 WorldToScreenPoint(Vector3 position)
 		{

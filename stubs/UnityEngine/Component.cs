@@ -1,6 +1,4 @@
 // Stand-in for the Unity engine's Component (engine stand-in; not the real engine).
-using System;
-
 namespace UnityEngine
 {
 	// Something attached to a GameObject; most calls go to that GameObject.
@@ -38,10 +36,6 @@ namespace UnityEngine
 			get { return GetComponent<AudioSource>(); }
 		}
 
-		public Light light {
-			get { return GetComponent<Light>(); }
-		}
-
 		public bool CompareTag(string tag)
 		{
 			return owner.tag == tag;
@@ -50,11 +44,6 @@ namespace UnityEngine
 		public T GetComponent<T>() where T : Component
 		{
 			return owner.GetComponent<T>();
-		}
-
-		public Component GetComponent(Type type)
-		{
-			return owner.GetComponent(type);
 		}
 
 		public T[] GetComponents<T>() where T : Component
@@ -72,11 +61,6 @@ namespace UnityEngine
 			return owner.GetComponentsInChildren<T>();
 		}
 
-		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
-		{
-			return owner.GetComponentsInChildren<T>(includeInactive);
-		}
-
 		public void SendMessage(string methodName)
 		{
 			owner.SendMessage(methodName);
@@ -90,11 +74,6 @@ namespace UnityEngine
 		public void SendMessage(string methodName, SendMessageOptions options)
 		{
 			owner.SendMessage(methodName, options);
-		}
-
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
-		{
-			owner.SendMessage(methodName, value, options);
 		}
 	}
 }

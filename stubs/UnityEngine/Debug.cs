@@ -11,11 +11,6 @@ namespace UnityEngine
 			Console.WriteLine(Text(message));
 		}
 
-		public static void LogWarning(object message)
-		{
-			Console.WriteLine("WARNING: " + Text(message));
-		}
-
 		public static void LogError(object message)
 		{
 			Console.WriteLine("ERROR: " + Text(message));

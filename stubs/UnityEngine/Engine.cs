@@ -36,7 +36,6 @@ namespace UnityEngine
 		internal static long fixedSteps;
 		static double fixedAccumulator;
 		static int pendingLoad = -1;
-		static int loadedIndex = -1;
 		static string loadedScene = "";
 
 		public static int Frame {
@@ -45,10 +44,6 @@ namespace UnityEngine
 
 		public static string LoadedScene {
 			get { return loadedScene; }
-		}
-
-		internal static int LoadedIndex {
-			get { return loadedIndex; }
 		}
 
 		// One frame: Start, fixed steps (FixedUpdate, physics), Update, invokes, coroutines, LateUpdate,
@@ -128,7 +123,6 @@ namespace UnityEngine
 			fixedSteps = 0;
 			fixedAccumulator = 0;
 			pendingLoad = -1;
-			loadedIndex = -1;
 			loadedScene = "";
 			Time.ResetState();
 			Screen.ResetState();
@@ -185,7 +179,6 @@ namespace UnityEngine
 			foreach (GameObject go in objects.ToArray())
 				if (!go.destroyed && go.transform.parent == null && !go.keepOnLoad)
 					DestroyNow(go);
-			loadedIndex = index;
 			loadedScene = scenes[index].Key;
 			scenes[index].Value();
 		}
@@ -419,11 +412,6 @@ namespace UnityEngine
 		internal static void CancelInvokes(MonoBehaviour owner, string method)
 		{
 			invokes.RemoveAll(i => ReferenceEquals(i.owner, owner) && (method == null || i.method == method));
-		}
-
-		internal static bool IsInvoking(MonoBehaviour owner, string method)
-		{
-			return invokes.Exists(i => ReferenceEquals(i.owner, owner) && i.method == method);
 		}
 
 		// Due invokes in order of their time (then of the calls); those added meanwhile wait for the next frame.

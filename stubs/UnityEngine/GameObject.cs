@@ -15,10 +15,6 @@ namespace UnityEngine
 
 		public int layer;
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -90,14 +86,6 @@ namespace UnityEngine
 
 		public Light light {
 			get { return GetComponent<Light>(); }
-		}
-
-		public AudioSource audio {
-			get { return GetComponent<AudioSource>(); }
-		}
-
-		public Camera camera {
-			get { return GetComponent<Camera>(); }
 		}
 
 		public bool CompareTag(string tag)

@@ -19,24 +19,14 @@ namespace UnityEngine
 		public TouchPhase phase { get; set; }
 	}
 
-	// The device's state as the host feeds it: tilt and touches.
+	// The device's state as the host feeds it: tilt.
 	public static class Input
 	{
-		static Touch[] current = new Touch[0];
-
 		public static Vector3 acceleration { get; set; }
-
-		public static Touch[] touches {
-			get { return current; }
-			set { current = value ?? new Touch[0]; }
-		}
-
-		public static int touchCount { get { return current.Length; } }
 
 		internal static void ResetState()
 		{
 			acceleration = Vector3.zero;
-			current = new Touch[0];
 		}
 	}
 }

@@ -12,19 +12,9 @@ namespace UnityEngine
 			Engine.AddInvoke(this, methodName, time);
 		}
 
-		public void CancelInvoke()
-		{
-			Engine.CancelInvokes(this, null);
-		}
-
 		public void CancelInvoke(string methodName)
 		{
 			Engine.CancelInvokes(this, methodName);
-		}
-
-		public bool IsInvoking(string methodName)
-		{
-			return Engine.IsInvoking(this, methodName);
 		}
 
 		public Coroutine StartCoroutine(IEnumerator routine)
@@ -35,11 +25,6 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(string methodName)
 		{
 			return EngineCoroutines.Start(this, methodName, null, false);
-		}
-
-		public Coroutine StartCoroutine(string methodName, object value)
-		{
-			return EngineCoroutines.Start(this, methodName, value, true);
 		}
 
 		// Stops only the coroutines started by that name.

@@ -7,21 +7,11 @@ namespace UnityEngine
 		public float speed = 3.5f;
 
 		Vector3 target;
-		bool hasTarget, moving;
-
-		public Vector3 destination {
-			get { return hasTarget ? target : transform.position; }
-			set { SetDestination(value); }
-		}
-
-		public float remainingDistance {
-			get { return moving ? Length(target - transform.position) : 0f; }
-		}
+		bool moving;
 
 		public bool SetDestination(Vector3 target)
 		{
 			this.target = target;
-			hasTarget = true;
 			moving = true;
 			return true;
 		}

@@ -7,16 +7,8 @@ namespace UnityEngine
 	// Base of everything the engine owns. A destroyed Object compares equal to null and converts to false.
 	public class Object
 	{
-		static int lastId;
-
-		int instanceId;
 		string objectName = "";
 		internal bool destroyed;
-
-		public Object()
-		{
-			instanceId = ++lastId;
-		}
 
 		// A component shares the name of its GameObject.
 		public string name {
@@ -31,11 +23,6 @@ namespace UnityEngine
 				else
 					objectName = value;
 			}
-		}
-
-		public int GetInstanceID()
-		{
-			return instanceId;
 		}
 
 		public override string ToString()
@@ -113,15 +100,6 @@ namespace UnityEngine
 		public static T FindObjectOfType<T>() where T : Object
 		{
 			return (T)FindObjectOfType(typeof(T));
-		}
-
-		public static Object[] FindObjectsOfType(Type type)
-		{
-			List<Object> found = new List<Object>();
-			foreach (Component c in Engine.ActiveComponents())
-				if (type.IsInstanceOfType(c))
-					found.Add(c);
-			return found.ToArray();
 		}
 
 		public static T[] FindObjectsOfType<T>() where T : Object

@@ -10,7 +10,6 @@ namespace UnityEngine
 		public Vector3 point { get; internal set; }
 		public Vector3 normal { get; internal set; }
 		public float distance { get; internal set; }
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 
 	public struct ContactPoint
@@ -19,12 +18,11 @@ namespace UnityEngine
 		public Vector3 normal { get; internal set; }
 	}
 
-	// What one object is told about a contact: collider, gameObject and transform are the other object's.
+	// What one object is told about a contact: collider and gameObject are the other object's.
 	public class Collision
 	{
 		public Collider collider { get; internal set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
 		public ContactPoint[] contacts { get; internal set; }
 		public Vector3 relativeVelocity { get; internal set; }
 	}

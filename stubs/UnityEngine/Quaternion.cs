@@ -256,17 +256,6 @@ namespace UnityEngine
 			return point + t * rotation.w + Vector3.Cross(u, t);
 		}
 
-		// Approximate, as in Unity: equal when their dot product is within 1e-6 of 1.
-		public static bool operator ==(Quaternion lhs, Quaternion rhs)
-		{
-			return Dot(lhs, rhs) > 0.999999f;
-		}
-
-		public static bool operator !=(Quaternion lhs, Quaternion rhs)
-		{
-			return !(lhs == rhs);
-		}
-
 		public override bool Equals(object other)
 		{
 			if (!(other is Quaternion)) {

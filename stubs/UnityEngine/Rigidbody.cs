@@ -1,13 +1,12 @@
 // Stand-in for the Unity engine's Rigidbody (engine stand-in; not the real engine).
 namespace UnityEngine
 {
-	// Moved by Physics.Simulate each fixed step. There is no gravity here; useGravity is only kept.
+	// Moved by Physics.Simulate each fixed step. There is no gravity here.
 	public sealed class Rigidbody : Component
 	{
 		public Vector3 velocity;
 		public Vector3 angularVelocity;
 		public bool isKinematic;
-		public bool useGravity = true;
 		public bool freezeRotation;
 		public float mass = 1f;
 		public float drag;
@@ -15,11 +14,6 @@ namespace UnityEngine
 
 		// Velocity change from Force/Acceleration, applied at the next fixed step.
 		internal Vector3 pending;
-
-		public void AddForce(Vector3 force)
-		{
-			AddForce(force, ForceMode.Force);
-		}
 
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
@@ -37,11 +31,6 @@ namespace UnityEngine
 				pending = pending + force * (Time.fixedDeltaTime / mass);
 				break;
 			}
-		}
-
-		public void MovePosition(Vector3 position)
-		{
-			transform.position = position;
 		}
 
 		public void MoveRotation(Quaternion rot)

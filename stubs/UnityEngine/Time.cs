@@ -13,10 +13,6 @@ namespace UnityEngine
 
 		public static float unscaledDeltaTime { get; internal set; }
 
-		public static float time {
-			get { return (float)timeD; }
-		}
-
 		public static float realtimeSinceStartup {
 			get { return (float)realtimeD; }
 		}

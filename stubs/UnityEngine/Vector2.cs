@@ -12,16 +12,6 @@ namespace UnityEngine
 			this.y = y;
 		}
 
-		public static implicit operator Vector2(Vector3 v)
-		{
-			return new Vector2(v.x, v.y);
-		}
-
-		public static implicit operator Vector3(Vector2 v)
-		{
-			return new Vector3(v.x, v.y, 0f);
-		}
-
 		public override string ToString()
 		{
 			return "(" + Vector3.F1(x) + ", " + Vector3.F1(y) + ")";
