@@ -108,13 +108,13 @@ public class LTDescr {
 	{
 		float total = 0;
 		for (int i = 1; i < path.Length; i++)
-			total += Length(path[i] - path[i - 1]);
+			total += (path[i] - path[i - 1]).magnitude;
 		float left = t * total;
 		for (int i = 1; i < path.Length; i++) {
 			Vector3 seg = path[i] - path[i - 1];
-			float len = Length(seg);
+			float len = seg.magnitude;
 			if (left <= len || i == path.Length - 1) {
-				float k = len > 0 ? Math.Min(left / len, 1f) : 1f;
+				float k = len > 0 ? Mathf.Min(left / len, 1f) : 1f;
 				tr.position = done ? path[path.Length - 1] : path[i - 1] + seg * k;
 				if (orientToPath && len > 0)
 					tr.rotation = Quaternion.LookRotation(seg);
@@ -123,11 +123,6 @@ public class LTDescr {
 			left -= len;
 		}
 		tr.position = path[path.Length - 1];
-	}
-
-	static float Length(Vector3 v)
-	{
-		return (float)Math.Sqrt(v.x * v.x + v.y * v.y + v.z * v.z);
 	}
 }
 
@@ -193,15 +188,7 @@ public class LeanTween : MonoBehaviour {
 
 	static Vector3 Closest(Vector3 from, Vector3 to)
 	{
-		return new Vector3(ClosestAngle(from.x, to.x), ClosestAngle(from.y, to.y), ClosestAngle(from.z, to.z));
-	}
-
-	static float ClosestAngle(float from, float to)
-	{
-		float d = (to - from) % 360f;
-		if (d > 180f) d -= 360f;
-		if (d < -180f) d += 360f;
-		return from + d;
+		return from + new Vector3(Mathf.DeltaAngle(from.x, to.x), Mathf.DeltaAngle(from.y, to.y), Mathf.DeltaAngle(from.z, to.z));
 	}
 
 	static LTDescr Add(GameObject target, LTDescr.Kind kind, Vector3 from, Vector3 to, float time)

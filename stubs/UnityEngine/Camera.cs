@@ -12,16 +12,11 @@ namespace UnityEngine
 		{
 			Transform t = transform;
 			Vector3 d = position - t.position;
-			float x = Dot(d, t.right);
-			float y = Dot(d, t.up);
-			float z = Dot(d, t.forward);
+			float x = Vector3.Dot(d, t.right);
+			float y = Vector3.Dot(d, t.up);
+			float z = Vector3.Dot(d, t.forward);
 			float f = (float)(Screen.height / 2f / Math.Tan(fieldOfView * Math.PI / 360.0));
 			return new Vector3(Screen.width / 2f + x / z * f, Screen.height / 2f + y / z * f, z);
-		}
-
-		static float Dot(Vector3 a, Vector3 b)
-		{
-			return a.x * b.x + a.y * b.y + a.z * b.z;
 		}
 	}
 }

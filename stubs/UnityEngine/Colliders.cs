@@ -12,11 +12,9 @@ namespace UnityEngine
 		// World box: the centre offset and size are scaled by the world scale, the rotation is ignored.
 		internal void GetBox(out Vector3 min, out Vector3 max)
 		{
-			Vector3 s = new Vector3(1f, 1f, 1f);
-			for (Transform t = transform; t != null; t = t.parent)
-				s = Scale(s, t.localScale);
-			Vector3 c = transform.position + Scale(LocalCenter, s);
-			Vector3 e = Scale(LocalSize, s) * 0.5f;
+			Vector3 s = transform.lossyScale;
+			Vector3 c = transform.position + Vector3.Scale(LocalCenter, s);
+			Vector3 e = Vector3.Scale(LocalSize, s) * 0.5f;
 			e = new Vector3(System.Math.Abs(e.x), System.Math.Abs(e.y), System.Math.Abs(e.z));
 			min = c - e;
 			max = c + e;
@@ -24,11 +22,6 @@ namespace UnityEngine
 
 		internal bool Usable {
 			get { return this != null && enabled && gameObject.activeInHierarchy; }
-		}
-
-		static Vector3 Scale(Vector3 a, Vector3 b)
-		{
-			return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
 		}
 	}
 

@@ -22,7 +22,7 @@ namespace UnityEngine
 			if (!moving)
 				return;
 			Vector3 d = target - transform.position;
-			float dist = Length(d);
+			float dist = d.magnitude;
 			float step = speed * Time.deltaTime;
 			if (dist <= step) {
 				transform.position = target;
@@ -32,11 +32,6 @@ namespace UnityEngine
 			transform.position = transform.position + d * (step / dist);
 			if (d.x != 0f || d.z != 0f)
 				transform.rotation = Quaternion.LookRotation(new Vector3(d.x, 0f, d.z));
-		}
-
-		static float Length(Vector3 v)
-		{
-			return (float)System.Math.Sqrt(v.x * v.x + v.y * v.y + v.z * v.z);
 		}
 	}
 }

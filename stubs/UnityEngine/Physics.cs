@@ -68,7 +68,7 @@ namespace UnityEngine
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity)
 		{
 			hitInfo = new RaycastHit();
-			float len = Length(direction);
+			float len = direction.magnitude;
 			if (len == 0f)
 				return false;
 			Vector3 dir = direction * (1f / len);
@@ -99,7 +99,7 @@ namespace UnityEngine
 					continue;
 				Vector3 min, max;
 				c.GetBox(out min, out max);
-				if (Length(Closest(position, min, max) - position) <= radius)
+				if ((Closest(position, min, max) - position).magnitude <= radius)
 					result.Add(c);
 			}
 			return result.ToArray();
@@ -205,7 +205,7 @@ namespace UnityEngine
 				return Inside(b, min, max);
 			}
 			Vector3 d = b - a;
-			float len = Length(d);
+			float len = d.magnitude;
 			if (len == 0f) {
 				t = 0f;
 				normal = new Vector3(0f, 0f, 0f);
@@ -274,17 +274,7 @@ namespace UnityEngine
 
 		static Vector3 Closest(Vector3 p, Vector3 min, Vector3 max)
 		{
-			return new Vector3(Clamp(p.x, min.x, max.x), Clamp(p.y, min.y, max.y), Clamp(p.z, min.z, max.z));
-		}
-
-		static float Clamp(float v, float lo, float hi)
-		{
-			return v < lo ? lo : v > hi ? hi : v;
-		}
-
-		static float Length(Vector3 v)
-		{
-			return (float)System.Math.Sqrt(v.x * v.x + v.y * v.y + v.z * v.z);
+			return new Vector3(Mathf.Clamp(p.x, min.x, max.x), Mathf.Clamp(p.y, min.y, max.y), Mathf.Clamp(p.z, min.z, max.z));
 		}
 	}
 }

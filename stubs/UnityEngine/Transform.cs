@@ -43,7 +43,7 @@ namespace UnityEngine
 		}
 
 		public Vector3 lossyScale {
-			get { return parentTrans == null ? localScl : Mul(parentTrans.lossyScale, localScl); }
+			get { return parentTrans == null ? localScl : Vector3.Scale(parentTrans.lossyScale, localScl); }
 		}
 
 		public Vector3 eulerAngles {
@@ -192,17 +192,12 @@ namespace UnityEngine
 
 		public Vector3 TransformPoint(Vector3 position)
 		{
-			return this.position + rotation * Mul(lossyScale, position);
+			return this.position + rotation * Vector3.Scale(lossyScale, position);
 		}
 
 		public Vector3 InverseTransformPoint(Vector3 position)
 		{
 			return Div(Quaternion.Inverse(rotation) * (position - this.position), lossyScale);
-		}
-
-		static Vector3 Mul(Vector3 a, Vector3 b)
-		{
-			return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
 		}
 
 		// A zero scale divides to zero.

@@ -61,6 +61,12 @@ namespace UnityEngine
 		}
 
 		// t is clamped to 0..1.
+		// Component-wise product.
+		public static Vector3 Scale(Vector3 a, Vector3 b)
+		{
+			return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
+		}
+
 		public static Vector3 Lerp(Vector3 from, Vector3 to, float t)
 		{
 			t = Mathf.Clamp01(t);
