@@ -107,11 +107,11 @@ public static class PlayerPreferenceManager
 	}
 
 	public static WorkshopUIManager.ExtraSlot GetExtraSlot(WorkshopUIManager.SlotType slot) {
-		return (WorkshopUIManager.ExtraSlot)PlayerPrefs.GetInt(string.Format(EXTRA_SLOT, (int)slot), (int)WorkshopUIManager.ExtraSlot.NONE);
+		return (WorkshopUIManager.ExtraSlot)GetItemInt(EXTRA_SLOT, (int)slot, (int)WorkshopUIManager.ExtraSlot.NONE);
 	}
 
 	public static void SetExtraSlot(WorkshopUIManager.SlotType slot, WorkshopUIManager.ExtraSlot value) {
-		PlayerPrefs.SetInt(string.Format(EXTRA_SLOT, (int)slot), (int)value);
+		SetItemInt(EXTRA_SLOT, (int)slot, (int)value);
 	}
 
 	// Cannons
@@ -129,15 +129,15 @@ public static class PlayerPreferenceManager
 	/// saved count, so the tenth upgrade lands exactly on the cap.
 	/// </summary>
 	public static float GetCannonAttack(WorkshopUIManager.CannonType type) {
-		return AttackAfter(CannonBaseAttack[(int)type], CannonAttackCap[(int)type], GetCannonUpgrades(type));
+		return AttackAfter(CannonBaseAttack[(int)type], CannonAttackCap[(int)type], GetItemInt(CANNON_UPGRADES, (int)type, 0));
 	}
 
 	public static void IncreaseCannonAttack(WorkshopUIManager.CannonType type) {
-		PlayerPrefs.SetInt(string.Format(CANNON_UPGRADES, (int)type), GetCannonUpgrades(type) + 1);
+		AddUpgrades(CANNON_UPGRADES, (int)type, 1);
 	}
 
 	public static void DecreaseCannonAttack(WorkshopUIManager.CannonType type) {
-		PlayerPrefs.SetInt(string.Format(CANNON_UPGRADES, (int)type), GetCannonUpgrades(type) - 1);
+		AddUpgrades(CANNON_UPGRADES, (int)type, -1);
 	}
 
 	/// <summary>
@@ -148,19 +148,15 @@ public static class PlayerPreferenceManager
 	}
 
 	public static void SetCannonBought(WorkshopUIManager.CannonType type) {
-		PlayerPrefs.SetInt(string.Format(CANNON_BOUGHT, (int)type), 1);
+		SetItemInt(CANNON_BOUGHT, (int)type, 1);
 	}
 
 	public static bool IsCannonBought(WorkshopUIManager.CannonType type) {
-		return PlayerPrefs.GetInt(string.Format(CANNON_BOUGHT, (int)type), 0) == 1;
+		return GetItemInt(CANNON_BOUGHT, (int)type, 0) == 1;
 	}
 
 	public static bool IsCannonLocked(WorkshopUIManager.CannonType type) {
 		return GetLockString(WorkshopUIManager.WorkshopOption.CANNON)[(int)type] == '0';
-	}
-
-	private static int GetCannonUpgrades(WorkshopUIManager.CannonType type) {
-		return PlayerPrefs.GetInt(string.Format(CANNON_UPGRADES, (int)type), 0);
 	}
 
 	// Rockets
@@ -180,15 +176,15 @@ public static class PlayerPreferenceManager
 		if(type == WorkshopUIManager.RocketType.NONE) {
 			return 0;
 		}
-		return AttackAfter(RocketBaseAttack[(int)type], RocketAttackCap[(int)type], GetRocketUpgrades(type));
+		return AttackAfter(RocketBaseAttack[(int)type], RocketAttackCap[(int)type], GetItemInt(ROCKET_UPGRADES, (int)type, 0));
 	}
 
 	public static void IncreaseRocketAttack(WorkshopUIManager.RocketType type) {
-		PlayerPrefs.SetInt(string.Format(ROCKET_UPGRADES, (int)type), GetRocketUpgrades(type) + 1);
+		AddUpgrades(ROCKET_UPGRADES, (int)type, 1);
 	}
 
 	public static void DecreaseRocketAttack(WorkshopUIManager.RocketType type) {
-		PlayerPrefs.SetInt(string.Format(ROCKET_UPGRADES, (int)type), GetRocketUpgrades(type) - 1);
+		AddUpgrades(ROCKET_UPGRADES, (int)type, -1);
 	}
 
 	public static float GetPercentageRocketAttack(WorkshopUIManager.RocketType type) {
@@ -196,19 +192,15 @@ public static class PlayerPreferenceManager
 	}
 
 	public static void SetRocketBought(WorkshopUIManager.RocketType type) {
-		PlayerPrefs.SetInt(string.Format(ROCKET_BOUGHT, (int)type), 1);
+		SetItemInt(ROCKET_BOUGHT, (int)type, 1);
 	}
 
 	public static bool IsRocketBought(WorkshopUIManager.RocketType type) {
-		return PlayerPrefs.GetInt(string.Format(ROCKET_BOUGHT, (int)type), 0) == 1;
+		return GetItemInt(ROCKET_BOUGHT, (int)type, 0) == 1;
 	}
 
 	public static bool IsRocketLocked(WorkshopUIManager.RocketType type) {
 		return GetLockString(WorkshopUIManager.WorkshopOption.ROCKET)[(int)type] == '0';
-	}
-
-	private static int GetRocketUpgrades(WorkshopUIManager.RocketType type) {
-		return PlayerPrefs.GetInt(string.Format(ROCKET_UPGRADES, (int)type), 0);
 	}
 
 	// Bombs
@@ -229,15 +221,28 @@ public static class PlayerPreferenceManager
 	}
 
 	public static void SetBombBought(WorkshopUIManager.BombType type) {
-		PlayerPrefs.SetInt(string.Format(BOMB_BOUGHT, (int)type), 1);
+		SetItemInt(BOMB_BOUGHT, (int)type, 1);
 	}
 
 	public static bool IsBombBought(WorkshopUIManager.BombType type) {
-		return PlayerPrefs.GetInt(string.Format(BOMB_BOUGHT, (int)type), 0) == 1;
+		return GetItemInt(BOMB_BOUGHT, (int)type, 0) == 1;
 	}
 
 	public static bool IsBombLocked(WorkshopUIManager.BombType type) {
 		return GetLockString(WorkshopUIManager.WorkshopOption.BOMB)[(int)type] == '0';
+	}
+
+	// The int saved under a key format for the item with that enum value.
+	private static int GetItemInt(string format, int id, int defaultValue) {
+		return PlayerPrefs.GetInt(string.Format(format, id), defaultValue);
+	}
+
+	private static void SetItemInt(string format, int id, int value) {
+		PlayerPrefs.SetInt(string.Format(format, id), value);
+	}
+
+	private static void AddUpgrades(string format, int id, int delta) {
+		SetItemInt(format, id, GetItemInt(format, id, 0) + delta);
 	}
 
 	private static float AttackAfter(int baseAttack, int cap, int upgrades) {

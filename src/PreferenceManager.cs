@@ -49,7 +49,7 @@ public static class PreferenceManager
 	/// Takes count away from what is left (used).
 	/// </summary>
 	public static void SetWeaponConsumed(Constant.Player_Secondary_Weapon_Type type, int count) {
-		PlayerPrefs.SetInt(string.Format(SECONDARY_WEAPON_COUNT, (int)type), GetWeaponBought(type) - count);
+		SetWeaponBought(type, -count);
 	}
 
 	public static bool AllBoughtAndUpgraded() {
