@@ -66,7 +66,9 @@ public class AdManager
 		    return;
 		}
 
-		// Each call creates a new InterstitialAd and replaces the reference to the previous one.
+		// Each call destroys the previous InterstitialAd and creates a new one.
+		if (interstitial != null)
+			interstitial.Destroy ();
 		interstitial = new InterstitialAd (AdMob_AllInterstitial);
 
 		AdRequest request = new AdRequest.Builder ().Build ();

@@ -47,7 +47,7 @@ public class AirStrikeBomb : MonoBehaviour {
 			yield return new WaitForEndOfFrame();
 
 			//Get difference of height between player and bomb
-			diff = Mathf.Abs(transform.position.y - playerY);
+			diff = transform.position.y - playerY;
 
 			//move towards player height
 			transform.Translate (0.0f, -(speed * Time.deltaTime), 0.0f);

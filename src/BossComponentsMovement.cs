@@ -101,10 +101,10 @@ public class BossComponentsMovement : MonoBehaviour {
 
 	IEnumerator ActivateTank()
 	{
-		// On later waves both tanks of the current pair must be dead, and currentTank+1 must
-		// exist.
+		// On later waves both tanks of the current pair must be dead; a last wave of one tank has
+		// no currentTank+1.
 		if (isFirstTimeTank || (tanks[currentTank].GetComponent<HealthController>().health <= 0 &&
-		                        tanks[currentTank+1].GetComponent<HealthController>().health <= 0))
+		                        (currentTank + 1 >= tanks.Length || tanks[currentTank+1].GetComponent<HealthController>().health <= 0)))
 		{
 			if (tankIndex >= tanks.Length)
 				yield return new WaitForSeconds(5);
@@ -184,8 +184,8 @@ public class BossComponentsMovement : MonoBehaviour {
 
 	IEnumerator ActivateBoss()
 	{	
-		// The boss opens when exactly 8 enemies are left alive, and only in that frame.
-		if (activateTurn >= 4 && Scorecard.GetInstance().EnemiesKilled == Scorecard.GetInstance().TotalEnemies - 8)
+		// The boss opens once, when 8 or fewer enemies are left alive.
+		if (activateTurn >= 4 && boss.GetComponent<HealthController>().noHit && Scorecard.GetInstance().EnemiesKilled >= Scorecard.GetInstance().TotalEnemies - 8)
 		{
 			boss.GetComponent<HealthController>().noHit = false;
 			

@@ -37,6 +37,7 @@ public class FuelPushServiceHandler : MonoBehaviour {
 			int minTimePurchase = GetMinPurchaseTimer();
 			int minTimeUpgrade = GetMinUpgradeTimer();
 			jcFuelPush.CallStatic("appExit",timeToNotify,86400,minTimePurchase,minTimeUpgrade,-100,-100);
+			jcFuelPush.Dispose();
 		}
 	}//AppExit
 	
@@ -159,6 +160,7 @@ public class FuelPushServiceHandler : MonoBehaviour {
 		{
 			AndroidJavaClass  jcFuelPush = new AndroidJavaClass("com.velmevo.fuelPushManager.MainActivity");
 			jcFuelPush.CallStatic("StopService");
+			jcFuelPush.Dispose();
 		}
 	}//AppResume
 	void OnApplicationPause(bool pauseStatus ) {

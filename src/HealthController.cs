@@ -258,7 +258,7 @@ public class HealthController : MonoBehaviour
             {
                 batchId = this.GetComponentInChildren<AIController>().batchIdForHelp;
             }
-            // Every object with these tags must have an AIController child, or this line throws.
+            // Every AirAttack or SAM object must have an AIController child, or this line throws.
             if (current.GetComponentInChildren<AIController>().canGoForHelp && current.GetComponentInChildren<AIController>().batchId == batchId)
             {
                 Debug.Log(current.name);
@@ -276,7 +276,8 @@ public class HealthController : MonoBehaviour
             {
                 batchId = this.GetComponentInChildren<AIController>().batchIdForHelp;
             }
-            if (current.GetComponentInChildren<AIController>().canGoForHelp && current.GetComponentInChildren<AIController>().batchId == batchId)
+            // Enemy-tagged target buildings have no AIController and are skipped.
+            if (current.GetComponentInChildren<AIController>() != null && current.GetComponentInChildren<AIController>().canGoForHelp && current.GetComponentInChildren<AIController>().batchId == batchId)
             {
                 Debug.Log(current.name);
                 Vector3 target_playerVector = GameObject.FindGameObjectWithTag(Constants.TANK3D_TAG_PLAYER).transform.position;

@@ -30,8 +30,8 @@ public class StartAnimation : MonoBehaviour {
 		GetComponent<CameraFade>().StartFade();
 		yield return new WaitForSeconds(1.5f);
 		// The pose is copied before cam is switched on, so the view does not jump.
-		transform.position = cam.transform.position;
-		this.transform.rotation = cam.transform.rotation;
+		cam.transform.position = transform.position;
+		cam.transform.rotation = this.transform.rotation;
 		cam.gameObject.SetActive(true);
 		cam.GetComponent<CameraFade>().EndFade();
 		gameObject.SetActive(false);

@@ -65,7 +65,7 @@ public class TankAnimationEnded : MonoBehaviour
 			// rising 20 each frame (120, 140, …).
 			while (Vector3.Distance(pos, player.transform.position) < finishWalkDistance)
 			{
-				player.transform.Translate(player.transform.up * (speed += 20f) * Time.deltaTime);
+				player.transform.Translate(player.transform.up * (speed += 20f) * Time.deltaTime, Space.World);
 				yield return new WaitForEndOfFrame();
 			}
 			yield return new WaitForSeconds(1f);

@@ -20,6 +20,7 @@ public class TankTurretController: TurretController {
 	void Update () {
 		// Looks up the player by tag each frame until one is found.
 		if (target == null) { target = GameObject.FindGameObjectWithTag(Constants.TANK3D_TAG_PLAYER); }
+		if (target == null) { return; }
 		
 		Constants.DrawDebugLine(Barrelrotator.transform.position,target.transform.position);
 		

@@ -352,8 +352,9 @@ public class WorkshopUIManager : UIManagerComponent {
 
 			// SLOT1 acts as the marker for whether any extra-slot weapon was ever bought. BuyBomb
 			// and BuyRocket fill all four slots together the first time, so SLOT1 being NONE means
-			// the other slots are empty too.
-			if(PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) != ExtraSlot.NONE) {
+			// the other slots are empty too. Until the weapon that filled them is selected (its buy
+			// timer has ended) it has no prefab, and the slots are drawn empty.
+			if(PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) != ExtraSlot.NONE && (PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) == ExtraSlot.BOMB ? bombPrefab : rocketPrefab) != null) {
 				if(PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) == ExtraSlot.BOMB) {
 					int i = 0;
 					GameObject g = (GameObject)Instantiate(bombPrefab, Apache_BombExtraSlot[i].transform.position, Apache_BombExtraSlot[i].transform.rotation);
@@ -438,7 +439,7 @@ public class WorkshopUIManager : UIManagerComponent {
 				}
 			}
 
-			if(PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) != ExtraSlot.NONE) {
+			if(PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) != ExtraSlot.NONE && (PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) == ExtraSlot.BOMB ? bombPrefab : rocketPrefab) != null) {
 				if(PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) == ExtraSlot.BOMB) {
 					int i = 0;
 					GameObject g = (GameObject)Instantiate(bombPrefab, Kawasaki_BombExtraSlot[i].transform.position, Kawasaki_BombExtraSlot[i].transform.rotation);
@@ -486,7 +487,7 @@ public class WorkshopUIManager : UIManagerComponent {
 				}
 			}
 
-			if(PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) != ExtraSlot.NONE) {
+			if(PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) != ExtraSlot.NONE && (PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) == ExtraSlot.BOMB ? bombPrefab : rocketPrefab) != null) {
 				if(PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) == ExtraSlot.BOMB) {
 					int i = 0;
 					GameObject g = (GameObject)Instantiate(bombPrefab, Hind_BombExtraSlot[i].transform.position, Hind_BombExtraSlot[i].transform.rotation);
@@ -609,7 +610,7 @@ public class WorkshopUIManager : UIManagerComponent {
 				}
 			}
 
-			if(PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) != ExtraSlot.NONE) {
+			if(PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) != ExtraSlot.NONE && (PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) == ExtraSlot.BOMB ? bombPrefab : rocketPrefab) != null) {
 				if(PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) == ExtraSlot.BOMB) {
 					int i = 0;
 					GameObject g = (GameObject)Instantiate(bombPrefab, Apache_BombExtraSlot[i].transform.position, Apache_BombExtraSlot[i].transform.rotation);
@@ -684,7 +685,7 @@ public class WorkshopUIManager : UIManagerComponent {
 				}
 			}
 
-			if(PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) != ExtraSlot.NONE) {
+			if(PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) != ExtraSlot.NONE && (PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) == ExtraSlot.BOMB ? bombPrefab : rocketPrefab) != null) {
 				if(PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) == ExtraSlot.BOMB) {
 					int i = 0;
 					GameObject g = (GameObject)Instantiate(bombPrefab, Kawasaki_BombExtraSlot[i].transform.position, Kawasaki_BombExtraSlot[i].transform.rotation);
@@ -730,7 +731,7 @@ public class WorkshopUIManager : UIManagerComponent {
 				}
 			}
 
-			if(PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) != ExtraSlot.NONE) {
+			if(PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) != ExtraSlot.NONE && (PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) == ExtraSlot.BOMB ? bombPrefab : rocketPrefab) != null) {
 				if(PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) == ExtraSlot.BOMB) {
 					int i = 0;
 					GameObject g = (GameObject)Instantiate(bombPrefab, Hind_BombExtraSlot[i].transform.position, Hind_BombExtraSlot[i].transform.rotation);

@@ -213,6 +213,23 @@ public class CombatTests {
 	}
 
 	[Fact]
+	public void Job05_CallForHelpSendsTheBatchToThePlayerPastATargetBuilding() {
+		Cam();
+		HealthController player = Player(0, 40), tank = Enemy("Tank", 0, 0);
+		AIController ai = tank.GetComponentInChildren<AIController>();
+		ai.canCallForHelp = true;
+		ai.minHealthForHelp = 50;
+		new GameObject("TargetBuilding").tag = "Enemy";
+		HealthController helper = Enemy("Helper", 20, 0);
+		helper.GetComponentInChildren<AIController>().canGoForHelp = true;
+		helper.gameObject.AddComponent<NavMeshAgent>();
+		Engine.Step();
+		tank.getHitWithDamage(60);
+		Engine.Run(1f);
+		Assert.True(Vector3.Distance(helper.transform.position, player.transform.position) < Vector3.Distance(new Vector3(20, 0, 0), player.transform.position) - 3);
+	}
+
+	[Fact]
 	public void Job06_LastTargetBuildingDestroyedCompletesTheLevel() {
 		Cam();
 		UIManager ui = Results();
@@ -263,8 +280,10 @@ public class CombatTests {
 	public void Job15_TankTurretAimsAndHitsPlayerEveryRof() {
 		Cam();
 		GameObject shell = Shell<BulletScript>("Shell");
-		HealthController player = Player(20, 20);
 		TankTurretController turret = Turret(Enemy("Tank", 0, 0).gameObject, shell);
+		// no player yet: the turret waits for one
+		Assert.DoesNotContain("ERROR", Kit.Output(() => Engine.Step()));
+		HealthController player = Player(20, 20);
 		Engine.Run(0.5f);
 		Assert.True(Vector3.Distance(turret.Barrels[0].transform.forward, new Vector3(1, 0, 1).normalized) < 0.01f);
 		float full = PlayerPreferenceManager.GetPlayerHealth();
@@ -295,15 +314,16 @@ public class CombatTests {
 		}
 	}
 
-	[Fact]
-	public void Job16_BossStageBringsTankPairsThenTurretsThenBossGunsAt8Left() {
+	static BossComponentsMovement Stage(int tanks) {
 		Cam();
 		Player(0, -50);
 		BossComponentsMovement m = Kit.Make("Stage").AddComponent<BossComponentsMovement>();
-		m.tanks = new GameObject[4];
+		m.tanks = new GameObject[tanks];
 		m.turrets = new GameObject[4];
 		for(int i = 0; i < 4; i++) {
-			m.tanks[i] = Unit("Tank" + i, 10 * i).gameObject;
+			if(i < tanks) {
+				m.tanks[i] = Unit("Tank" + i, 10 * i).gameObject;
+			}
 			m.turrets[i] = Unit("Turret" + i, -10 * i - 10).gameObject;
 		}
 		m.bossGuns = new[] { Unit("Gun", 50).gameObject };
@@ -315,6 +335,13 @@ public class CombatTests {
 		m.targetPosition2 = new GameObject("P2");
 		m.gameObject.SetActive(true);
 		Scorecard.GetInstance().TotalEnemies = 9;
+		return m;
+	}
+
+	[Fact]
+	public void Job16_BossStageBringsTankPairsThenTurretsThenBossGunsAt8Left() {
+		BossComponentsMovement m = Stage(4);
+		HealthController boss = m.boss.GetComponent<HealthController>();
 		Engine.Step();
 		Assert.True(On(m.tanks[1]));
 		Assert.False(On(m.tanks[2]));
@@ -332,6 +359,29 @@ public class CombatTests {
 		Engine.Step();
 		Assert.False(boss.noHit);
 		Assert.True(m.bossGuns[0].GetComponentInChildren<AIController>().enable);
+	}
+
+	[Fact]
+	public void BossStageEndsOnASingleTankAndOpensTheBossOnceWhenKillsSkipPast8Left() {
+		BossComponentsMovement m = Stage(3);
+		HealthController boss = m.boss.GetComponent<HealthController>();
+		Engine.Run(5.1f);
+		Kill(m.tanks[0], m.tanks[1]);
+		Engine.Step();
+		Assert.True(On(m.tanks[2]) && On(m.turrets[1]));
+		Kill(m.turrets[0], m.turrets[1]);
+		Engine.Run(5.1f);
+		Assert.True(On(m.turrets[3]));
+		Kill(m.tanks[2]);
+		Assert.DoesNotContain("ERROR", Kit.Output(() => Engine.Run(0.1f)));
+		// two enemies die in one frame: 9 left, then 7
+		Scorecard.GetInstance().EnemiesKilled = 2;
+		Engine.Step();
+		Assert.False(boss.noHit);
+		Assert.True(m.bossGuns[0].GetComponentInChildren<AIController>().enable);
+		// a dead gun loses its AIController; the boss is not opened again
+		Object.Destroy(m.bossGuns[0].transform.FindChild("AIController").gameObject);
+		Assert.DoesNotContain("ERROR", Kit.Output(() => Engine.Run(0.1f)));
 	}
 
 	[Fact]
@@ -394,6 +444,30 @@ public class CombatTests {
 		Engine.Run(0.2f);
 		Assert.False(h.activeSelf);
 		Assert.Same(h, PoolingSystem.Instance.InstantiateAPS("Hit", Vector3.zero, Quaternion.identity));
+	}
+
+	[Fact]
+	public void Job19_AirStrikeBombAt10FpsExplodesAtTheHeightAndRecycles() {
+		GameObject bomb = Kit.Make("Bomb");
+		bomb.AddComponent<Renderer>();
+		bomb.AddComponent<AudioSource>();
+		GameObject fx = Kit.Make("Particles", null, bomb);
+		fx.AddComponent<BoxCollider>();
+		bomb.AddComponent<AirStrikeBomb>().particles = fx.AddComponent<ParticleEmitter>();
+		fx.SetActive(true);
+		Pool(bomb);
+		AirStrikeBomb b = PoolingSystem.Instance.InstantiateAPS("Bomb", new Vector3(0, 20, 0), Quaternion.identity).GetComponent<AirStrikeBomb>();
+		b.dropBomb(0);
+		Assert.False(b.particles.emit);
+		// 3 units a frame: the bomb passes the height without coming within 0.5 of it
+		for(int i = 0; i < 10; i++) {
+			Engine.Step(0.1f);
+		}
+		Assert.False(b.renderer.enabled);
+		Assert.True(b.particles.emit && b.particles.collider.enabled);
+		Assert.True(b.gameObject.activeSelf);
+		Engine.Run(1.6f);
+		Assert.False(b.gameObject.activeSelf);
 	}
 
 	[Fact]

@@ -453,7 +453,8 @@ public class HudFlightTests {
 		StartAnimation sa = anim.AddComponent<StartAnimation>();
 		sa.cam = Kit.Make("GameCam").AddComponent<Camera>();
 		sa.cam.gameObject.AddComponent<CameraFade>();
-		sa.cam.transform.position = new Vector3(1, 2, 3);
+		anim.transform.position = new Vector3(1, 2, 3);
+		anim.transform.rotation = Quaternion.Euler(0, 30, 0);
 		sa.movement = move;
 		GameObject go = Kit.Make("Cinematics");
 		Cinematics cin = sa.cin = move.cin = go.AddComponent<Cinematics>();
@@ -489,7 +490,9 @@ public class HudFlightTests {
 		Engine.Run(1.6f);
 		Assert.False(cin.AnimStart.gameObject.activeSelf);
 		Assert.True(cin.AnimStart.cam.gameObject.activeSelf);
-		Near(new Vector3(1, 2, 3), cin.AnimStart.transform.position);
+		// the game camera takes the intro camera's last pose
+		Near(new Vector3(1, 2, 3), cin.AnimStart.cam.transform.position);
+		Assert.Equal(30f, cin.AnimStart.cam.transform.eulerAngles.y, 3);
 		Engine.Run(18.5f);
 		Assert.True(cin.Level1Data.activeSelf);
 		Assert.False(cin.Heli.activeSelf);

@@ -70,6 +70,22 @@ static class Kit {
 		return c;
 	}
 
+	/// <summary>
+	/// Runs frames; the engine logs an exception thrown in Update or a coroutine as an ERROR line,
+	/// as Unity does, and this returns what was printed meanwhile.
+	/// </summary>
+	public static string Output(Action frames) {
+		System.IO.TextWriter console = Console.Out;
+		System.IO.StringWriter printed = new System.IO.StringWriter();
+		Console.SetOut(printed);
+		try {
+			frames();
+		} finally {
+			Console.SetOut(console);
+		}
+		return printed.ToString();
+	}
+
 	static object Blank(string name, Type t, GameObject parent) {
 		GameObject go = new GameObject(name);
 		go.transform.parent = parent.transform;

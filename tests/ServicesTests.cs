@@ -80,7 +80,7 @@ public class ServicesTests {
 		AdManager.RequestAdMobInterstitial();
 		AdManager.ShowAdmobInterstitial();
 		string unit = AdManager.AdMob_AllInterstitial;
-		Assert.Equal(new[] { "InterstitialAd(" + unit + ")", "LoadAd(" + unit + ")", "IsLoaded()", "InterstitialAd(" + unit + ")", "LoadAd(" + unit + ")" }, InterstitialAd.Calls);
+		Assert.Equal(new[] { "InterstitialAd(" + unit + ")", "LoadAd(" + unit + ")", "IsLoaded()", "Destroy()", "InterstitialAd(" + unit + ")", "LoadAd(" + unit + ")" }, InterstitialAd.Calls);
 
 		Add<UpsightAdmanager>("Upsight", "UpsightManager");
 		AdManager.ShowPHContent(AdManager.PH_STOREOPEN);

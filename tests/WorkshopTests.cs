@@ -152,6 +152,17 @@ public class WorkshopTests {
 		Assert.False(w.BombButton.activeSelf);
 		Assert.True(w.BombButtonDisabled.activeSelf);
 		Assert.Empty(w.DynamicWeapons);
+
+		// A first bomb with a buy timer fills the slots before it can be equipped: they are drawn empty
+		Loadout(W.RocketType.NONE, W.BombType.NONE, W.ExtraSlot.NONE);
+		PlayerPrefs.SetInt(PPM.SELECTED_HELICOPTER, (int)Heli.HIND);
+		PPM.AddGold(100);
+		w.SetBomb(W.BombType.LARGE);
+		w.BuyBomb();
+		Assert.Equal(All(W.ExtraSlot.BOMB), Slots());
+		Assert.Equal(W.BombType.NONE, PPM.GetSelectedBomb());
+		w.HeliView();
+		Assert.Empty(w.DynamicWeapons);
 	}
 
 	[Fact]

@@ -51,6 +51,11 @@ namespace GoogleMobileAds.Api {
 			Record("Show()");
 		}
 
+		public void Destroy()
+		{
+			Record("Destroy()");
+		}
+
 		static void Record(string call)
 		{
 			Calls.Add(call);
