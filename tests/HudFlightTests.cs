@@ -474,6 +474,10 @@ public class HudFlightTests {
 		Cinematics cin = Cine();
 		Engine.Step();
 		Assert.True(cin.AnimStart.gameObject.activeSelf);
+		cin.SendMessage("EnableCamera2");
+		cin.SendMessage("DisableCamera2");
+		Assert.False(cin.Camera2.activeSelf);
+		Assert.True(cin.BuildingCamera.activeSelf);
 		cin.AnimStart.SendMessage("OnHeliFocus");
 		Assert.Equal(1, PreferenceManager.GetCinematic());
 		Engine.Run(15.2f);
