@@ -328,6 +328,9 @@ public class WorkshopUIManager : UIManagerComponent {
 		if(PlayerPreferenceManager.GetSelectedRocket() != RocketType.NONE) {
 			rocketPrefab = RocketPrefabs[(int)PlayerPreferenceManager.GetSelectedRocket()];
 		}
+		// The first bomb or rocket bought fills the extra slots before its buy timer ends; until it
+		// is selected it has no prefab, and the slots are drawn empty.
+		bool extraSlotsFilled = PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) != ExtraSlot.NONE && (PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) == ExtraSlot.BOMB ? bombPrefab : rocketPrefab) != null;
 
 		// HeliParent order is fixed by this switch: 0 LittleBird, 1 Kawasaki, 2 Hind, 3 Apache.
 		// The slot arrays for each helicopter must line up with the parent at that index.
@@ -352,9 +355,8 @@ public class WorkshopUIManager : UIManagerComponent {
 
 			// SLOT1 acts as the marker for whether any extra-slot weapon was ever bought. BuyBomb
 			// and BuyRocket fill all four slots together the first time, so SLOT1 being NONE means
-			// the other slots are empty too. Until the weapon that filled them is selected (its buy
-			// timer has ended) it has no prefab, and the slots are drawn empty.
-			if(PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) != ExtraSlot.NONE && (PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) == ExtraSlot.BOMB ? bombPrefab : rocketPrefab) != null) {
+			// the other slots are empty too.
+			if(extraSlotsFilled) {
 				if(PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) == ExtraSlot.BOMB) {
 					int i = 0;
 					GameObject g = (GameObject)Instantiate(bombPrefab, Apache_BombExtraSlot[i].transform.position, Apache_BombExtraSlot[i].transform.rotation);
@@ -439,7 +441,7 @@ public class WorkshopUIManager : UIManagerComponent {
 				}
 			}
 
-			if(PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) != ExtraSlot.NONE && (PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) == ExtraSlot.BOMB ? bombPrefab : rocketPrefab) != null) {
+			if(extraSlotsFilled) {
 				if(PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) == ExtraSlot.BOMB) {
 					int i = 0;
 					GameObject g = (GameObject)Instantiate(bombPrefab, Kawasaki_BombExtraSlot[i].transform.position, Kawasaki_BombExtraSlot[i].transform.rotation);
@@ -487,7 +489,7 @@ public class WorkshopUIManager : UIManagerComponent {
 				}
 			}
 
-			if(PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) != ExtraSlot.NONE && (PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) == ExtraSlot.BOMB ? bombPrefab : rocketPrefab) != null) {
+			if(extraSlotsFilled) {
 				if(PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) == ExtraSlot.BOMB) {
 					int i = 0;
 					GameObject g = (GameObject)Instantiate(bombPrefab, Hind_BombExtraSlot[i].transform.position, Hind_BombExtraSlot[i].transform.rotation);
@@ -595,6 +597,9 @@ public class WorkshopUIManager : UIManagerComponent {
 		if(PlayerPreferenceManager.GetSelectedRocket() != RocketType.NONE) {
 			rocketPrefab = RocketPrefabs[(int)PlayerPreferenceManager.GetSelectedRocket()];
 		}
+		// The first bomb or rocket bought fills the extra slots before its buy timer ends; until it
+		// is selected it has no prefab, and the slots are drawn empty.
+		bool extraSlotsFilled = PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) != ExtraSlot.NONE && (PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) == ExtraSlot.BOMB ? bombPrefab : rocketPrefab) != null;
 
 		switch(heli) {
 		case StoreUIManager.StoreHeliType.APACHE:
@@ -610,7 +615,7 @@ public class WorkshopUIManager : UIManagerComponent {
 				}
 			}
 
-			if(PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) != ExtraSlot.NONE && (PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) == ExtraSlot.BOMB ? bombPrefab : rocketPrefab) != null) {
+			if(extraSlotsFilled) {
 				if(PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) == ExtraSlot.BOMB) {
 					int i = 0;
 					GameObject g = (GameObject)Instantiate(bombPrefab, Apache_BombExtraSlot[i].transform.position, Apache_BombExtraSlot[i].transform.rotation);
@@ -685,7 +690,7 @@ public class WorkshopUIManager : UIManagerComponent {
 				}
 			}
 
-			if(PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) != ExtraSlot.NONE && (PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) == ExtraSlot.BOMB ? bombPrefab : rocketPrefab) != null) {
+			if(extraSlotsFilled) {
 				if(PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) == ExtraSlot.BOMB) {
 					int i = 0;
 					GameObject g = (GameObject)Instantiate(bombPrefab, Kawasaki_BombExtraSlot[i].transform.position, Kawasaki_BombExtraSlot[i].transform.rotation);
@@ -731,7 +736,7 @@ public class WorkshopUIManager : UIManagerComponent {
 				}
 			}
 
-			if(PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) != ExtraSlot.NONE && (PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) == ExtraSlot.BOMB ? bombPrefab : rocketPrefab) != null) {
+			if(extraSlotsFilled) {
 				if(PlayerPreferenceManager.GetExtraSlot(SlotType.SLOT1) == ExtraSlot.BOMB) {
 					int i = 0;
 					GameObject g = (GameObject)Instantiate(bombPrefab, Hind_BombExtraSlot[i].transform.position, Hind_BombExtraSlot[i].transform.rotation);
